@@ -86,7 +86,7 @@ namespace Torrarex.Toolbox.Tests
         }
 
         [Fact]
-        public void PseudoRandomStaysBelowItsMaximumAndReachesEveryValue()
+        public void PseudoRandomRepeatsForASeedStaysBelowItsMaximumAndReachesEveryValue()
         {
             PseudoRandom random = new PseudoRandom(12345);
             HashSet<uint> seen = new HashSet<uint>();
@@ -97,6 +97,13 @@ namespace Torrarex.Toolbox.Tests
                 seen.Add(value);
             }
             Assert.Equal(10, seen.Count);
+
+            PseudoRandom again = new PseudoRandom(12345);
+            PseudoRandom other = new PseudoRandom(12345);
+            for (int i = 0; i < 100; i++)
+            {
+                Assert.Equal(again.GetNext32(uint.MaxValue), other.GetNext32(uint.MaxValue));
+            }
         }
 
         [Fact]

@@ -17,11 +17,12 @@ namespace Torrarex.Toolbox
         /// </summary>
         /// <param name="seed">The starting point of the pseudorandom sequence.</param>
         public PseudoRandom(UInt32 seed)
-            : this(new UInt64[] { seed }, (ulong)DateTime.Now.Millisecond, 64, 987657110u)
+            : this(new UInt64[] { seed }, seed, 64, 987657110u)
         {
         }
         
         private PseudoRandom(UInt64[] seeds, UInt64 carry, UInt32 r, UInt64 multiplier)
+            : base((int)(carry & Int32.MaxValue))
         {
             this.NumSeeds = r;
             this.Multiplier = multiplier;
