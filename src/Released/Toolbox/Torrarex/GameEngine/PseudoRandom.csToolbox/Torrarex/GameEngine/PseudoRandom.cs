@@ -63,14 +63,14 @@ namespace Torrarex.Toolbox
         public UInt32[] GetNextRandomBytes(int b)
         {
             UInt32[] result = new UInt32[b];
-            UInt32 assign = 0;
+            UInt32 savedN = 0;
             UInt64 carry = 0;
             UInt64[] seeds = new UInt64[NumSeeds];
 
             result[b - 1] = this.GetNext32(UInt32.MaxValue);
 
             carry = this.Carry;
-            assign = this.N;
+            savedN = this.N;
             this.Seeds.CopyTo(seeds, 0);
       
             for (int i = b - 2; i >= 0; --i)
@@ -79,7 +79,7 @@ namespace Torrarex.Toolbox
             }
 
             this.Carry = carry;
-            this.N = assign;
+            this.N = savedN;
             seeds.CopyTo(this.Seeds, 0);
 
             return result;
@@ -91,10 +91,10 @@ namespace Torrarex.Toolbox
         /// <returns>A 32-bit unsigned integer greater than or equal to zero and less than <paramref name="maxValue"/>.</returns>
         public UInt32 GetNext32(UInt32 maxValue)
         {
-            UInt64 count  = this.Multiplier * Seeds[N] + Carry;
-            UInt64 carryPrevious = count >> 32;
-            Carry = carryPrevious + (((count & UInt32.MaxValue) >= UInt32.MaxValue - carryPrevious) ? 1u: 0u);
-            Seeds[N] = ((UInt32.MaxValue - 1u) - (count & UInt32.MaxValue) - ((UInt64)((Int64)Carry - (Int64)carryPrevious) << 32) - Carry) & UInt32.MaxValue;
+            UInt64 product  = this.Multiplier * Seeds[N] + Carry;
+            UInt64 carryPrevious = product >> 32;
+            Carry = carryPrevious + (((product & UInt32.MaxValue) >= UInt32.MaxValue - carryPrevious) ? 1u: 0u);
+            Seeds[N] = ((UInt32.MaxValue - 1u) - (product & UInt32.MaxValue) - ((UInt64)((Int64)Carry - (Int64)carryPrevious) << 32) - Carry) & UInt32.MaxValue;
             UInt64 r = Seeds[N];
 
             N = (N + 1) & (NumSeeds - 1);
