@@ -142,7 +142,7 @@ namespace Torrarex.Toolbox
         public PseudoRandomOld(uint randomSeed)
         {
             this.Seed = new uint[8];
-            this.SaveState = 0;
+            this.Index = 0;
 
             for (uint i = 0; i < 8; ++i)
             {
@@ -156,13 +156,13 @@ namespace Torrarex.Toolbox
         /// <returns>An array of <paramref name="b"/> unsigned 32-bit random values.</returns>
         public uint[] GetNextRandomBytes(int b)
         {
-            uint assign = 0;
+            uint savedIndex = 0;
             uint[] seed = new uint[8];
             uint[] result = new uint[b];
 
             result[b - 1] = this.GetNext32(UInt32.MaxValue);
 
-            assign = this.SaveState;
+            savedIndex = this.Index;
             this.Seed.CopyTo(seed, 0);
 
             for (int i = b - 2; i >= 0; --i)
@@ -170,7 +170,7 @@ namespace Torrarex.Toolbox
                 result[i] = this.GetNext32(UInt32.MaxValue);
             }
 
-            this.SaveState = assign;
+            this.Index = savedIndex;
             seed.CopyTo(this.Seed, 0);
 
             return result;
@@ -182,28 +182,28 @@ namespace Torrarex.Toolbox
         /// <returns>A 32-bit unsigned integer greater than or equal to zero and less than <paramref name="maxValue"/>.</returns>
         public uint GetNext32(uint maxValue)
         {
-            uint num = this.Seed[(SaveState + 7) & 7];
+            uint num = this.Seed[(Index + 7) & 7];
             num ^= num << 13;
             uint result = num ^ (num << 9);
-            num = this.Seed[(SaveState + 4) & 7];
+            num = this.Seed[(Index + 4) & 7];
             result ^= num ^ (num << 7);
-            num = this.Seed[(SaveState + 3) & 7];
+            num = this.Seed[(Index + 3) & 7];
             result ^= num ^ (num >> 3);
-            num = this.Seed[(SaveState + 1) & 7];
+            num = this.Seed[(Index + 1) & 7];
             result ^= num ^ (num >> 10);
-            num = this.Seed[SaveState];
+            num = this.Seed[Index];
             num ^= (num >> 7);
             result ^= num ^ (num << 24);
-            this.Seed[SaveState] = result;
-            this.SaveState = (this.SaveState + 1) & 7;
+            this.Seed[Index] = result;
+            this.Index = (this.Index + 1) & 7;
 
-            return (uint)result % maxValue;
+            return result % maxValue;
         }
 
         /// <summary>
         /// The index of the current position in the seed state.
         /// </summary>
-        private uint SaveState;
+        private uint Index;
 
         /// <summary>
         /// Contains the state values used to generate a new pseudorandom number.
